@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Component with no members.
+/// </summary>
+public class LiftController : MonoBehaviour
+{
+    
+}
