@@ -161,10 +161,9 @@ public class PlayerController : ActiveObject
             }
             else
             {
-                // Once the move delay ends, the same timer is reset and reused to count the
-                // remaining invincibility.
+                // Once the move delay ends, the same timer goes on counting the remaining
+                // invincibility.
                 respawnMoveDelay = false;
-                repsawnActionDelayTimer = defaultMoveDelay;
                 hasJustSpawned = true;
             }
         }
@@ -172,7 +171,7 @@ public class PlayerController : ActiveObject
         {
             if (hasJustSpawned)
             {
-                // The timer counts down from 0.2 to -0.3, which is the 0.5 seconds of
+                // The timer counts down from 0 to -0.3, which is the 0.5 seconds of
                 // invincibility less the 0.2 seconds of move delay.
                 if (repsawnActionDelayTimer > 0 - (totalInvincibilityFrameDuration-defaultMoveDelay))
                 {

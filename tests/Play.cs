@@ -1,0 +1,40 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the arena as the start does: loads its scene and runs command lines.
+static class Play
+{
+    public const string Fire = "Joystick1Button8";
+
+    public static string Start(params string[] commands)
+    {
+        Arena.load();
+        return Then(commands);
+    }
+
+    public static string Then(params string[] commands)
+    {
+        string screen = null;
+        foreach (string command in commands) screen = Arena.run(command);
+        return screen;
+    }
+
+    // Presses the switch button the given number of times.
+    public static string SwitchWeapon(int times)
+    {
+        string screen = null;
+        for (int i = 0; i < times; i++) screen = Then("1 0 0 0 0 JoystickButton2", "1 0 0 0 0");
+        return screen;
+    }
+
+    public static PlayerController Player => GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerController>();
+
+    public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+
+    public static int Count(string name) => Engine.Objects.Count(g => g.name == name && g.activeInHierarchy);
+
+    public static int Health(string name) => Find(name).GetComponent<ActiveObject>().getCurrentHealth();
+}
