@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,20 @@ static class Play
         string screen = null;
         for (int i = 0; i < times; i++) screen = Then("1 0 0 0 0 JoystickButton2", "1 0 0 0 0");
         return screen;
+    }
+
+    // Runs the command one frame at a time and returns, for each new object of that name, the
+    // frame on which it appeared.
+    public static List<int> ShotFrames(string name, int frames, string command)
+    {
+        var seen = new HashSet<GameObject>(Engine.Objects);
+        var shots = new List<int>();
+        for (int frame = 1; frame <= frames; frame++)
+        {
+            Then("1 " + command);
+            shots.AddRange(Engine.Objects.Where(g => g.name == name && seen.Add(g)).Select(g => frame));
+        }
+        return shots;
     }
 
     public static PlayerController Player => GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerController>();
