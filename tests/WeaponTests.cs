@@ -42,7 +42,7 @@ public class WeaponTests
         SwitchWeapon(1);
         Then("20 0 0 0 0 " + Fire, "1 0 0 0 0", "10 0 0 0 0 " + Fire);
         Assert.Equal(5, Count("ShotgunShot(Clone)"));
-        Then("1 0 0 0 0");
+        Then("2 0 0 0 0");
         Assert.Equal(5, Count("ShotgunShot(Clone)"));
     }
 
