@@ -57,10 +57,10 @@ public static class Arena
         make("UnbreakableWall", "UnbreakableWall", new Vector3(0, 1, -14), new Vector3(6, 2, 1));
         make("Spikes", "Untagged", new Vector3(0, 0, -4), new Vector3(2, 1, 1)).AddComponent<SpikeController>();
 
-        make("HealPickup", "HealPickup", new Vector3(-4, 0, 0), Vector3.one, true).AddComponent<HealPickup>();
-        make("MaxHealthPickup", "MaxHealthPickup", new Vector3(-6, 0, 0), Vector3.one, true).AddComponent<MaxHealthPickup>();
-        make("SpeedPickup", "SpeedPickup", new Vector3(-8, 0, 0), Vector3.one, true).AddComponent<SpeedPickup>();
-        make("TemporarySpeedPickup", "TemporarySpeedPickup", new Vector3(-10, 0, 0), Vector3.one, true).AddComponent<TemporarySpeedPickup>();
+        make("HealPickup", "HealPickup", new Vector3(-4, 0, 0), new Vector3(1, 1, 1), true).AddComponent<HealPickup>();
+        make("MaxHealthPickup", "MaxHealthPickup", new Vector3(-6, 0, 0), new Vector3(1, 1, 1), true).AddComponent<MaxHealthPickup>();
+        make("SpeedPickup", "SpeedPickup", new Vector3(-8, 0, 0), new Vector3(1, 1, 1), true).AddComponent<SpeedPickup>();
+        make("TemporarySpeedPickup", "TemporarySpeedPickup", new Vector3(-10, 0, 0), new Vector3(1, 1, 1), true).AddComponent<TemporarySpeedPickup>();
         make("ProximityMine", "Untagged", new Vector3(6, 0, -6), new Vector3(3, 1, 3), true).AddComponent<ProximityMineController>();
 
         GameObject enemyTurret = make("EnemyTurret", "Turret", new Vector3(16, -2, 0), new Vector3(1.5f, 3, 1.5f));

@@ -23,9 +23,9 @@ namespace UnityEngine
         {
             objects.Clear();
             coroutines.Clear();
-            Physics.clear();
+            Physics.Clear();
             Resources.prefabs.Clear();
-            Input.clear();
+            Input.Clear();
             Random.InitState(0);
             frame = 0;
         }
@@ -36,16 +36,16 @@ namespace UnityEngine
             while (starting)
             {
                 starting = false;
-                foreach (MonoBehaviour b in behaviours().Where(b => !b.started && b.enabled))
+                foreach (MonoBehaviour b in Behaviours().Where(b => !b.started && b.enabled))
                 {
                     b.started = true;
                     starting = true;
-                    call(b, "Start", null);
+                    Call(b, "Start", null);
                 }
             }
-            foreach (MonoBehaviour b in behaviours().Where(b => b.started)) call(b, "FixedUpdate", null);
-            Physics.step(Time.fixedDeltaTime);
-            foreach (MonoBehaviour b in behaviours().Where(b => b.started)) call(b, "Update", null);
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) Call(b, "FixedUpdate", null);
+            Physics.Step(Time.fixedDeltaTime);
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) Call(b, "Update", null);
             foreach (var c in coroutines.ToList())
             {
                 // A coroutine stops with its object.
@@ -53,26 +53,26 @@ namespace UnityEngine
                 else if (now + 1e-4 >= c.resume)
                 {
                     coroutines.Remove(c);
-                    advance(c.owner, c.routine);
+                    Advance(c.owner, c.routine);
                 }
             }
             frame++;
-            Input.endFrame();
+            Input.EndFrame();
             foreach (GameObject g in objects.Where(g => g.destroying)) g.removed = true;
             objects.RemoveAll(g => g.removed);
             foreach (GameObject g in objects) g.transform.children.RemoveAll(t => t.gameObject.removed);
         }
 
-        static List<MonoBehaviour> behaviours() =>
+        static List<MonoBehaviour> Behaviours() =>
             objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         // Sends a message to every behaviour of a live, active object, as the engine does.
-        internal static void send(GameObject target, string message, object argument)
+        internal static void Send(GameObject target, string message, object argument)
         {
-            foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList()) call(b, message, argument);
+            foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList()) Call(b, message, argument);
         }
 
-        static void call(MonoBehaviour b, string message, object argument)
+        static void Call(MonoBehaviour b, string message, object argument)
         {
             if (!b.gameObject.activeInHierarchy || message.EndsWith("Update") && !b.enabled) return;
             var key = (b.GetType(), message);
@@ -94,11 +94,11 @@ namespace UnityEngine
         }
 
         // Runs the routine up to its first yield; it resumes after the frames its wait asks for.
-        internal static void startCoroutine(MonoBehaviour owner, IEnumerator routine) => advance(owner, routine);
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Advance(owner, routine);
 
         static double now => frame * (double)Time.fixedDeltaTime;
 
-        static void advance(MonoBehaviour owner, IEnumerator routine)
+        static void Advance(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())
                 coroutines.Add((owner, routine, routine.Current is WaitForSeconds w ? now + w.seconds : now + Time.fixedDeltaTime));

@@ -34,17 +34,17 @@ namespace UnityEngine
             if (!pressed && held.Remove(key)) up.Add(key);
         }
 
-        internal static void endFrame()
+        internal static void EndFrame()
         {
             down.Clear();
             up.Clear();
         }
 
-        internal static void clear()
+        internal static void Clear()
         {
             axes.Clear();
             held.Clear();
-            endFrame();
+            EndFrame();
         }
     }
 

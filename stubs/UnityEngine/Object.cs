@@ -12,16 +12,16 @@ namespace UnityEngine
         // A destroyed object reads as null, as on the engine.
         internal virtual bool destroyed => false;
 
-        static bool gone(Object o) => o is null || o.destroyed;
+        static bool Gone(Object o) => o is null || o.destroyed;
 
-        public static bool operator ==(Object a, Object b) => gone(a) || gone(b) ? gone(a) && gone(b) : ReferenceEquals(a, b);
+        public static bool operator ==(Object a, Object b) => Gone(a) || Gone(b) ? Gone(a) && Gone(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object other) => other is Object o ? this == o : other is null && gone(this);
+        public override bool Equals(object other) => other is Object o ? this == o : other is null && Gone(this);
         public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go) go.markDestroyed();
+            if (obj is GameObject go) go.MarkDestroyed();
         }
 
         // Copies the whole object with its children and components; references into the original's
@@ -31,7 +31,7 @@ namespace UnityEngine
         {
             var source = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
-            GameObject copy = clone(source, null, map);
+            GameObject copy = Clone(source, null, map);
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
             {
                 foreach (FieldInfo field in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -48,7 +48,7 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        static GameObject clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = source.active };
             map[source] = copy;
@@ -60,7 +60,7 @@ namespace UnityEngine
             foreach (Component c in source.components.Where(c => !(c is Transform)))
                 map[c] = copy.AddComponent(c.GetType());
             foreach (Transform child in source.transform.children.ToList())
-                clone(child.gameObject, copy.transform, map);
+                Clone(child.gameObject, copy.transform, map);
             return copy;
         }
     }
@@ -90,7 +90,7 @@ namespace UnityEngine
         public bool CompareTag(string tag) => this.tag == tag;
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        internal Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -104,10 +104,10 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 
-        internal void markDestroyed()
+        internal void MarkDestroyed()
         {
             destroying = true;
-            foreach (Transform child in transform.children) child.gameObject.markDestroyed();
+            foreach (Transform child in transform.children) child.gameObject.MarkDestroyed();
         }
     }
 
@@ -130,7 +130,7 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) => Engine.startCoroutine(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
     }
 
     // Children follow their parent; a scale only sizes the object's own box.

@@ -36,7 +36,7 @@ namespace UnityEngine
         internal Rigidbody body;
 
         // Takes the box where the object stands now.
-        internal void measure()
+        internal void Measure()
         {
             Vector3 half = new Vector3(Math.Abs(size.x * transform.localScale.x), Math.Abs(size.y * transform.localScale.y), Math.Abs(size.z * transform.localScale.z)) / 2;
             min = transform.position - half;
@@ -45,10 +45,10 @@ namespace UnityEngine
             for (Transform t = transform; t != null && body == null; t = t.parent) body = t.GetComponent<Rigidbody>();
         }
 
-        internal bool overlaps(Collider other) =>
+        internal bool Overlaps(Collider other) =>
             min.x < other.max.x && other.min.x < max.x && min.y < other.max.y && other.min.y < max.y && min.z < other.max.z && other.min.z < max.z;
 
-        internal bool contains(Vector3 p) =>
+        internal bool Contains(Vector3 p) =>
             min.x < p.x && p.x < max.x && min.y < p.y && p.y < max.y && min.z < p.z && p.z < max.z;
     }
 
@@ -91,7 +91,7 @@ namespace UnityEngine
             Vector3 d = direction.normalized;
             float nearest = maxDistance;
             bool found = false;
-            foreach (Collider c in colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && !c.contains(origin)))
+            foreach (Collider c in Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && !c.Contains(origin)))
             {
                 float enter = 0, exit = float.PositiveInfinity;
                 float[] o = { origin.x, origin.y, origin.z }, v = { d.x, d.y, d.z }, lo = { c.min.x, c.min.y, c.min.z }, hi = { c.max.x, c.max.y, c.max.z };
@@ -116,21 +116,21 @@ namespace UnityEngine
             return found;
         }
 
-        internal static List<Collider> colliders()
+        internal static List<Collider> Colliders()
         {
             var all = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
-            all.ForEach(c => c.measure());
+            all.ForEach(c => c.Measure());
             return all;
         }
 
-        internal static void clear()
+        internal static void Clear()
         {
             ignored.Clear();
             contacts.Clear();
         }
 
         // Moves the bodies and agents, then sends the trigger and collision messages.
-        internal static void step(float dt)
+        internal static void Step(float dt)
         {
             foreach (Rigidbody body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
             {
@@ -140,15 +140,15 @@ namespace UnityEngine
                 body.moveTo = null;
             }
             foreach (AI.NavMeshAgent agent in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<AI.NavMeshAgent>()).ToList())
-                agent.walk(dt);
+                agent.Walk(dt);
 
-            List<Collider> all = colliders();
+            List<Collider> all = Colliders();
             var now = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (a.body == null && b.body == null || a.body == b.body || ignored.Contains((a, b)) || !a.overlaps(b)) continue;
+                    if (a.body == null && b.body == null || a.body == b.body || ignored.Contains((a, b)) || !a.Overlaps(b)) continue;
                     now.Add((a, b));
                 }
             var previous = contacts;
@@ -159,21 +159,21 @@ namespace UnityEngine
                 if (a.isTrigger || b.isTrigger)
                 {
                     string message = fresh ? "OnTriggerEnter" : "OnTriggerStay";
-                    Engine.send(a.gameObject, message, b);
-                    Engine.send(b.gameObject, message, a);
+                    Engine.Send(a.gameObject, message, b);
+                    Engine.Send(b.gameObject, message, a);
                 }
                 else if (fresh)
                 {
-                    Engine.send(a.gameObject, "OnCollisionEnter", new Collision(b));
-                    Engine.send(b.gameObject, "OnCollisionEnter", new Collision(a));
+                    Engine.Send(a.gameObject, "OnCollisionEnter", new Collision(b));
+                    Engine.Send(b.gameObject, "OnCollisionEnter", new Collision(a));
                 }
             }
             // An object that was deactivated or destroyed leaves its pairs without an exit.
             foreach (var (a, b) in previous.Where(p => !contacts.Contains(p) && (p.Item1.isTrigger || p.Item2.isTrigger)).ToList())
             {
                 if (!a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy || ignored.Contains((a, b))) continue;
-                Engine.send(a.gameObject, "OnTriggerExit", b);
-                Engine.send(b.gameObject, "OnTriggerExit", a);
+                Engine.Send(a.gameObject, "OnTriggerExit", b);
+                Engine.Send(b.gameObject, "OnTriggerExit", a);
             }
         }
     }

@@ -18,7 +18,7 @@ namespace UnityEngine.AI
 
         // Moves at speed towards the destination, facing the way it walks, and stops within the
         // stopping distance.
-        internal void walk(float dt)
+        internal void Walk(float dt)
         {
             if (!enabled || destination == null) return;
             Vector3 way = destination.Value - transform.position;
