@@ -94,7 +94,7 @@ public static class Arena
         botController.agent = bot.AddComponent<NavMeshAgent>();
         botController.selectionBoundary = child(bot, "SelectionRange", Vector3.zero, new Vector3(30, 12, 30)).AddComponent<TurretBoundaryController>();
         botController.shootingBoundary = child(bot, "ShootingRange", Vector3.zero, new Vector3(12, 12, 12)).AddComponent<TurretBoundaryController>();
-        botController.gunController = child(bot, "BotGun", Vector3.zero).AddComponent<BotGunController>();
+        botController.gunController = child(bot, "BotGun", new Vector3(0, 0.5f, 0)).AddComponent<BotGunController>();
         botController.gunController.firePoint = child(botController.gunController.gameObject, "FirePoint", Vector3.forward).transform;
     }
 
