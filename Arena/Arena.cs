@@ -173,7 +173,7 @@ public static class Arena
     // The HUD on one line, then a line for each active root object with a box or a renderer.
     public static string screen()
     {
-        var lines = new List<string>();
+        var lines = new List<(string name, string text)>();
         var counts = new Dictionary<string, int>();
         foreach (GameObject go in Engine.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy))
         {
@@ -189,13 +189,10 @@ public static class Arena
             if (go.GetComponent<ActiveObject>() != null) line += " health " + go.GetComponent<ActiveObject>().getCurrentHealth();
             if (go.GetComponent<Renderer>() != null) line += " alpha " + go.GetComponent<Renderer>().material.color.a.ToString(CultureInfo.InvariantCulture);
             if (go.GetComponent<PlayerController>() != null) line += " turret yaw " + yaw(go.GetComponent<PlayerController>().gunController.transform);
-            lines.Add(line);
+            lines.Add((go.name, line));
         }
-        return string.Join(" | ", hud.Select(t => t.text)) + "\n" + string.Join("\n", lines.Select(l =>
-        {
-            string name = l.Substring(0, l.IndexOf(" ("));
-            return counts[name] > 1 ? name + " x" + counts[name] : l;
-        }));
+        return string.Join(" | ", hud.Select(t => t.text)) + "\n" +
+            string.Join("\n", lines.Select(l => counts[l.name] > 1 ? l.name + " x" + counts[l.name] : l.text));
     }
 
     static int yaw(Transform t) => (int)Math.Round(t.eulerAngles.y) % 360;

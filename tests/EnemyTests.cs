@@ -84,6 +84,6 @@ public class EnemyTests
         for (int i = 0; i < 300 && bot.transform.position.y < 1; i++) Then("1 0 0 0 0");
         Assert.Equal(5, bot.transform.position.y);
         Vector3 top = Find("TopTeleporter").transform.position;
-        Assert.InRange(Vector2.Distance(new Vector2(top.x, top.z), new Vector2(bot.transform.position.x, bot.transform.position.z)), 1.5f, 2.5f);
+        Assert.InRange(Across(top, bot.transform.position), 1.5f, 2.5f);
     }
 }

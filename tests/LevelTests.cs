@@ -13,8 +13,6 @@ public class LevelTests
         for (int i = 0; i < 300 && Player.transform.position.y < 1; i++) Then(ToBottomPad);
     }
 
-    static float Across(Vector3 a, Vector3 b) => Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z));
-
     [Fact]
     public void SpikesCostFifteenPlusSpeedEndBoostAndKnockBack()
     {

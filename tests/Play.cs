@@ -45,6 +45,9 @@ static class Play
         return shots;
     }
 
+    // The distance on the ground, leaving out the height.
+    public static float Across(Vector3 a, Vector3 b) => Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z));
+
     public static PlayerController Player => GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerController>();
 
     public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);

@@ -63,8 +63,10 @@ namespace UnityEngine
             foreach (GameObject g in objects) g.transform.children.RemoveAll(t => t.gameObject.removed);
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+        static List<MonoBehaviour> Behaviours() => Active<MonoBehaviour>();
+
+        // The components of that type on active objects, as they are now.
+        internal static List<T> Active<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         // Sends a message to every behaviour of a live, active object, as the engine does.
         internal static void Send(GameObject target, string message, object argument)

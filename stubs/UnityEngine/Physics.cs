@@ -118,7 +118,7 @@ namespace UnityEngine
 
         internal static List<Collider> Colliders()
         {
-            var all = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
+            List<Collider> all = Engine.Active<Collider>();
             all.ForEach(c => c.Measure());
             return all;
         }
@@ -132,14 +132,14 @@ namespace UnityEngine
         // Moves the bodies and agents, then sends the trigger and collision messages.
         internal static void Step(float dt)
         {
-            foreach (Rigidbody body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+            foreach (Rigidbody body in Engine.Active<Rigidbody>())
             {
                 if (body.useGravity) body.velocity += new Vector3(0, -9.81f, 0) * dt;
                 body.velocity *= Math.Max(0, 1 - body.drag * dt);
                 body.position = (body.moveTo ?? body.position) + body.velocity * dt;
                 body.moveTo = null;
             }
-            foreach (AI.NavMeshAgent agent in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<AI.NavMeshAgent>()).ToList())
+            foreach (AI.NavMeshAgent agent in Engine.Active<AI.NavMeshAgent>())
                 agent.Walk(dt);
 
             List<Collider> all = Colliders();
