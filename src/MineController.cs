@@ -62,7 +62,7 @@ public class MineController : BulletController
     private void createClusterShell(float y)
     {
         Transform bulletPosition = gameObject.transform;
-        Quaternion newRotation = Quaternion.Euler(new Vector3(bulletPosition.rotation.x, bulletPosition.rotation.y + y, bulletPosition.rotation.z));
+        Quaternion newRotation = Quaternion.Euler(new Vector3(0, y, 0));
         Quaternion orientation = bulletPosition.rotation * newRotation;
         // Shells start 0.5 above the mine so they don't spawn inside the floor.
         Vector3 position = new Vector3(bulletPosition.position.x, bulletPosition.position.y + 0.5f, bulletPosition.position.z);

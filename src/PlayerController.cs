@@ -90,12 +90,11 @@ public class PlayerController : ActiveObject
         // Death Particle
         deathParticle = (GenericParticle)Resources.Load("Prefabs/bullets/GenericParticle", typeof(GenericParticle));
 
-        // This holds a position, not a velocity, so the first speed sample is taken from the spawn
-        // point.
-        trackedVelocity = transform.position;
+        // The player has not moved yet
+        trackedVelocity = Vector3.zero;
         
         // Start tracking from the current position
-        previousVelocity = trackedVelocity;
+        previousVelocity = transform.position;
     }
 
     // Fixed Update Handles Player Movement - FixedUpdate for Velocity Calculations
@@ -210,9 +209,7 @@ public class PlayerController : ActiveObject
             gunController.setIsFiring(true);
         }
 
-        // This checks Joystick1Button8 on release but JoystickButton8 on press, so the press and
-        // release of button 8 are not read from the same key.
-        if (Input.GetKeyUp(KeyCode.Joystick1Button8) || Input.GetKeyUp(KeyCode.JoystickButton5))
+        if (Input.GetKeyUp(KeyCode.JoystickButton8) || Input.GetKeyUp(KeyCode.JoystickButton5))
         {
             gunController.setIsFiring(false);
         }
@@ -262,9 +259,6 @@ public class PlayerController : ActiveObject
 
         if (currentBoost < totalBoost)
         {
-            // Set bool to unavailable
-            boostAvailable = false;
-
             // Recharge boost
             currentBoost += Time.deltaTime * boostRechargeMod;
             

@@ -114,9 +114,8 @@ public class PlayerPickupController : MonoBehaviour
         // Wait till duration of speed expiration of speed pickup to return values to normal stats
         yield return new WaitForSeconds(duration);
 
-        // This restores the speed saved at the start, so a permanent speed pickup collected while
-        // this one lasts is undone here.
-        player.setUpdatedMaxSpeed(previousUpdatedMax);
+        // Only this pickup's increase is taken off, so other pickups collected meanwhile are kept.
+        player.setUpdatedMaxSpeed(player.getUpdatedMaxSpeed() - (speed - previousUpdatedMax));
         player.setCurrentSpeed(player.getUpdatedMaxSpeed());
 
     }

@@ -71,7 +71,7 @@ public class ProximityMineController : MonoBehaviour
         Transform transform = gameObject.transform;
 
         // Calculate Rotation across x and y axes, relative to mine
-        Quaternion newRotation = Quaternion.Euler(new Vector3(transform.rotation.x + x, transform.rotation.y + y, transform.rotation.z));
+        Quaternion newRotation = Quaternion.Euler(new Vector3(x, y, 0));
         // The offset is applied after the mine's own rotation, so the pattern turns with the mine.
         Quaternion actualRotation = transform.rotation*newRotation;
 

@@ -26,12 +26,13 @@ public class UpperPlatformController : MonoBehaviour
 		// or recreated is still found.
 		if(player == null)
         {
-			player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+			GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
+			player = playerObject == null ? null : playerObject.GetComponent<PlayerController>();
         }
 
 		// Only height is compared, so the platform turns see-through whenever the player is lower,
-		// even when far away to the side.
-		if(player.transform.position.y < transform.position.y)
+		// even when far away to the side; with no player it stays opaque.
+		if(player != null && player.transform.position.y < transform.position.y)
         {
 			// The alpha value 0.2 is only visible if the material supports transparency.
 			m.color = new Color(originalColor.r, originalColor.g, originalColor.b, .2f);

@@ -133,6 +133,13 @@ public class WeaponController : MonoBehaviour
 
     public void changeWeapon()
     {
+        // The weapon being left is told the trigger is up, or it would go on with the last state
+        // it was given.
+        if (currentWeapon != null)
+        {
+            currentWeapon.Fire(false, firePoint, transform.rotation);
+        }
+
         // This goes through the weapons in order 0 to 6; index 6 and -1 fall to the default and go
         // back to the machine gun.
         switch (currentWeaponIndex)

@@ -50,5 +50,10 @@ public class PickupTests
         Assert.Null(Pickup("TemporarySpeedPickup"));
         Assert.Contains("Speed: 9 |", Then("20 0 1 0 0", "120 0 0 0 0"));
         Assert.Contains("Speed: 6 |", Then("20 0 0 0 0"));
+        // Two taken one after the other: each takes off its own three.
+        Start();
+        Object.Instantiate(Pickup("TemporarySpeedPickup"), new Vector3(-12, 0, 0), Quaternion.identity);
+        Assert.Contains("Speed: 12 |", Then("125 -1 0 0 0"));
+        Assert.Contains("Speed: 6 |", Then("20 0 1 0 0", "150 0 0 0 0"));
     }
 }

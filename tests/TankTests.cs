@@ -26,14 +26,15 @@ public class TankTests
     }
 
     [Fact]
-    public void BoostStaysLockedUntilFullAndEndsWhenEmpty()
+    public void BoostIsThereAgainAfterAShortUseAndLockedUntilFullWhenEmpty()
     {
         Start("25 0 0 0 0 JoystickButton7", "1 0 0 0 0");
         string screen = Then("25 0 0 0 0 JoystickButton7");
-        Assert.Contains("Speed: 5 | Boost: 95", screen);
-        screen = Then("1 0 0 0 0", "250 0 0 0 0", "260 0 0 0 0 JoystickButton7");
-        Assert.Contains("Speed: 5", screen);
-        Assert.DoesNotContain("Boost: 100", screen);
+        Assert.Contains("Speed: 10 | Boost: 80", screen);
+        screen = Then("250 0 0 0 0 JoystickButton7");
+        Assert.Contains("Speed: 5 | Boost: 9 |", screen);
+        screen = Then("1 0 0 0 0", "10 0 0 0 0 JoystickButton7");
+        Assert.Contains("Speed: 5 | Boost: 12 |", screen);
     }
 
     [Fact]
@@ -62,6 +63,9 @@ public class TankTests
         string screen = Start("5 0 0 0 0 " + Fire, "1 0 0 0 0 JoystickButton2 " + Fire);
         Assert.Contains("Weapon: Machine Gun", screen);
         Assert.Contains("Weapon: Shotgun", Then("1 0 0 0 0", "1 0 0 0 0 JoystickButton2"));
+        // Let go on the frame of the switch, the machine gun stops too.
+        Start("5 0 0 0 0 " + Fire, "1 0 0 0 0 JoystickButton2");
+        Assert.Empty(ShotFrames("Bullet(Clone)", 20, "0 0 0 0"));
     }
 
     [Fact]
