@@ -16,7 +16,7 @@ public class ActiveObject : MonoBehaviour
 	//Prefab linkage for respawner object
 	protected Respawner activityRespawner;
 	//Record the health of the object. current and max
-	protected int currentHealth, currentMaxHealth, defaultMaxHealh;
+	protected int currentHealth, currentMaxHealth, defaultMaxHealth;
 	//Records if object is alive
 	protected bool isAlive;
 	/// <summary>
@@ -83,7 +83,7 @@ public class ActiveObject : MonoBehaviour
 	//getter method to get maximum health of object
 	public int getDefaultMaxHealth()
 	{
-		return defaultMaxHealh;
+		return defaultMaxHealth;
 	}
 
 	//getter method to get current maximum health of object

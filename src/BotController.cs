@@ -23,9 +23,9 @@ public class BotController : ActiveObject
 		maxSpeed = 7;
 		
 		//Sets Health
-		defaultMaxHealh = 50;
+		defaultMaxHealth = 50;
 		// Subclasses have to set these in Start, because the base class gives no defaults.
-		currentHealth = defaultMaxHealh;
+		currentHealth = defaultMaxHealth;
 		
 		//Loads respawner & set its respawn timer
 		activityRespawner =  (Respawner) Resources.Load("Prefabs/Misc/ActivityRespawner", typeof(Respawner));

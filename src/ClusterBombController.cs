@@ -9,7 +9,7 @@ public class ClusterBombController : ChargeBulletController
     public bool ableToCluster;
     private float clusterSpeed = 1;
     private int clusterDamage = 10;
-    private ClusterController miniCliuster;
+    private ClusterController miniCluster;
 
     // Start is called before the first frame update
     private void Start()
@@ -21,7 +21,7 @@ public class ClusterBombController : ChargeBulletController
         // The 40 multiplier scales the combined speed into a force, e.g. speed 5 plus charge 3
         // gives 320 along the lobbed direction.
         rb.AddForce(force * 40 * (getBulletSpeed() + getChargeSpeed()));
-        miniCliuster =(ClusterController) Resources.Load("Prefabs/bullets/cluster", typeof(ClusterController));
+        miniCluster =(ClusterController) Resources.Load("Prefabs/bullets/cluster", typeof(ClusterController));
         destroyOnCollision=true;
     }
 
@@ -56,7 +56,7 @@ public class ClusterBombController : ChargeBulletController
         // The yaw offset is applied relative to the bomb's current rotation, which was reset to
         // identity just before the split.
         Quaternion orientation = bulletPosition.rotation * newRotation;
-        ClusterController clusterBullet = Instantiate(miniCliuster, bulletPosition.position, orientation);
+        ClusterController clusterBullet = Instantiate(miniCluster, bulletPosition.position, orientation);
         clusterBullet.setBulletSpeed(speed);
         clusterBullet.setBulletDamage(clusterDamage);
     }

@@ -14,8 +14,8 @@ public class EnemyTurretController : ActiveObject
     private void Start()
     {
         //Sets Health
-        defaultMaxHealh = 100;
-        currentHealth = defaultMaxHealh;
+        defaultMaxHealth = 100;
+        currentHealth = defaultMaxHealth;
 		
         //Loads respawner & set its respawn timer
         activityRespawner =  (Respawner) Resources.Load("Prefabs/Misc/ActivityRespawner", typeof(Respawner));

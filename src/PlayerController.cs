@@ -29,7 +29,7 @@ public class PlayerController : ActiveObject
     private bool boostAvailable;
 
     public WeaponController gunController;
-    private float repsawnActionDelayTimer;
+    private float respawnActionDelayTimer;
     private float defaultMoveDelay;
     private float totalInvincibilityFrameDuration;
     private bool respawnMoveDelay;
@@ -71,7 +71,7 @@ public class PlayerController : ActiveObject
 
         // Respawn movement and invincibility variables
         defaultMoveDelay = 0.2f; // the longer the delay, the more vulnerable the player is since they spawned predictably
-        repsawnActionDelayTimer = defaultMoveDelay;
+        respawnActionDelayTimer = defaultMoveDelay;
         // Damage is blocked for 0.5 seconds in total, counting the 0.2 seconds in which the player
         // cannot move.
         totalInvincibilityFrameDuration = 0.5f; // the minimum should be the defaultMoveDelay as that ensures that no action can be taken
@@ -83,8 +83,8 @@ public class PlayerController : ActiveObject
         respawnTime = 2;
 
         // Max Health
-        defaultMaxHealh = 100;
-        currentMaxHealth = defaultMaxHealh;
+        defaultMaxHealth = 100;
+        currentMaxHealth = defaultMaxHealth;
         currentHealth = currentMaxHealth;
 
         // Death Particle
@@ -154,9 +154,9 @@ public class PlayerController : ActiveObject
         // Respawn immunity and delay timers
         if (respawnMoveDelay)
         {
-            if (repsawnActionDelayTimer > 0)
+            if (respawnActionDelayTimer > 0)
             {
-                repsawnActionDelayTimer -= Time.deltaTime;
+                respawnActionDelayTimer -= Time.deltaTime;
             }
             else
             {
@@ -172,16 +172,16 @@ public class PlayerController : ActiveObject
             {
                 // The timer counts down from 0 to -0.3, which is the 0.5 seconds of
                 // invincibility less the 0.2 seconds of move delay.
-                if (repsawnActionDelayTimer > 0 - (totalInvincibilityFrameDuration-defaultMoveDelay))
+                if (respawnActionDelayTimer > 0 - (totalInvincibilityFrameDuration-defaultMoveDelay))
                 {
                     canBeDamaged = false;
-                    repsawnActionDelayTimer -= Time.deltaTime;
+                    respawnActionDelayTimer -= Time.deltaTime;
                 }
                 else
                 {
                     hasJustSpawned = false;
                     canBeDamaged = true;
-                    repsawnActionDelayTimer = defaultMoveDelay;
+                    respawnActionDelayTimer = defaultMoveDelay;
                 }
             }
         }
