@@ -64,8 +64,8 @@ public class ActiveObject : MonoBehaviour
 		Quaternion orientation = objectPosition.rotation * newRotation;
 		// Particles start 0.5 above the object so they don't spawn inside the ground.
 		Vector3 position = new Vector3(objectPosition.position.x, objectPosition.position.y + 0.5f, objectPosition.position.z);
-		GenericParticle spile = Instantiate(deathParticle, position, orientation);
-		spile.setSpeed(explosionParticleSpeed);
+		GenericParticle particle = Instantiate(deathParticle, position, orientation);
+		particle.setSpeed(explosionParticleSpeed);
 	}
 	
 	//setter method to set current health of object

@@ -95,7 +95,7 @@ public class BotController : ActiveObject
 		// Any lift farther than 10000 units is never chosen.
 		float minDistance = 10000;
 		Vector3 minObject = Vector3.zero;
-		GameObject[] topObjects, botObjects;
+		GameObject[] lifts;
 		string tagType;
 		if (bottom)
 		{
@@ -105,23 +105,23 @@ public class BotController : ActiveObject
 		{
 			tagType = "TopTeleporter";
 		}
-		topObjects = GameObject.FindGameObjectsWithTag(tagType);
-		foreach (GameObject obj in topObjects)
+		lifts = GameObject.FindGameObjectsWithTag(tagType);
+		foreach (GameObject obj in lifts)
 		{
-			Vector3 dist = obj.transform.position;
+			Vector3 position = obj.transform.position;
 			// Lifts count only when their rounded height matches the bot's height minus 0.1.
-			if (Mathf.Round(transform.position.y - 0.1f) == Mathf.Round(dist.y))
+			if (Mathf.Round(transform.position.y - 0.1f) == Mathf.Round(position.y))
 			{
-				Vector2 newDist = new Vector2(dist.x, dist.z);
+				Vector2 flatPosition = new Vector2(position.x, position.z);
 				// Distance is measured on the horizontal plane only, so height doesn't affect the
 				// choice.
-				float distanceCalc = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), newDist);
+				float distanceCalc = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), flatPosition);
 
 				// For each object in the array at this stage, you can check the distance between the game object and the target object.  If it is lower than the shortest distance, you record the game object as the new shortest distance object.
 				if (distanceCalc < minDistance )
 				{
 					minDistance = distanceCalc;
-					minObject = dist;
+					minObject = position;
 				}
 			}
 		}

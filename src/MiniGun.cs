@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Implementation of the machinegun
+/// Implementation of the mini gun
 /// </summary>
 public class MiniGun : Weapon
 {
@@ -56,10 +56,8 @@ public class MiniGun : Weapon
         //init the vars
         bulletDamage = 10;
         bulletSpeed = 8;
-        // Positive and negative are swapped in name only; Random.Range still picks a value between
-        // -5 and 5.
-        yAxisPositive = -5;
-        yAxisNegative = 5;
+        yAxisPositive = 5;
+        yAxisNegative = -5;
         xAxisPositive = 20;
         xAxisNegative = -20;
     }
@@ -73,19 +71,19 @@ public class MiniGun : Weapon
             if (timeToFireNextShot <= 0)
             {
                 //Get a randomized vector in order to add randomized spread
-                Quaternion shootAngle = Quaternion.Euler(new Vector3(Random.Range(yAxisNegative, yAxisPositive), Random.Range(xAxisNegative, xAxisPositive), 0));
+                Quaternion shootAngle = Quaternion.Euler(new Vector3(Random.Range(yAxisPositive, yAxisNegative), Random.Range(xAxisNegative, xAxisPositive), 0));
 
                 //Get the gun rotation and add the shoot angle to get the new fire rotation
                 Quaternion fireRotation = this.transform.rotation * shootAngle;
 
                 //Fire the bullet with a new rotation
-                MachineGunShotController e = Instantiate(bullet, firePoint.position, fireRotation);
+                MachineGunShotController shot = Instantiate(bullet, firePoint.position, fireRotation);
 
                 //Set the bullet speeds and damage
-                e.setBulletSpeed(bulletSpeed);
+                shot.setBulletSpeed(bulletSpeed);
                 // The gap shrinks by 2.5 times the frame time once per shot, not per second. At 60
                 // fps each shot takes off about 0.042 s, so about nine shots reach the floor.
-                e.setBulletDamage(bulletDamage);
+                shot.setBulletDamage(bulletDamage);
 
                 //Decrease the time between shots if we didnt hit the minimum shot time
                 if (currentTimeBetweenShots > minimumTimeBetweenShots)

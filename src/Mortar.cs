@@ -50,9 +50,9 @@ public class Mortar : Weapon
                 //Create a new rotation based of tank + our shoot angle
                 Quaternion fireRotation = this.transform.rotation * shootAngle;
                 //Release a new bomb
-                ClusterBombController e = Instantiate(clusterBomb, firePoint.position, fireRotation);
+                ClusterBombController bomb = Instantiate(clusterBomb, firePoint.position, fireRotation);
                 //Set the velocity
-                e.setBulletSpeed(bulletSpeed);
+                bomb.setBulletSpeed(bulletSpeed);
             }
         }
         // The countdown runs whether or not fire is held, so the cooldown still expires after the

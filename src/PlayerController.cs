@@ -40,7 +40,7 @@ public class PlayerController : ActiveObject
 
     public Camera mainCamera;
 
-    private Vector3 previousVelocity;
+    private Vector3 previousPosition;
     private Vector3 trackedVelocity;
 
     // Loading and Setting Important Variables
@@ -94,7 +94,7 @@ public class PlayerController : ActiveObject
         trackedVelocity = Vector3.zero;
         
         // Start tracking from the current position
-        previousVelocity = transform.position;
+        previousPosition = transform.position;
     }
 
     // Fixed Update Handles Player Movement - FixedUpdate for Velocity Calculations
@@ -123,11 +123,11 @@ public class PlayerController : ActiveObject
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(movement), Time.deltaTime * 10);
             }
             
-            // Update previous velocity
-            trackedVelocity = (rigidBody.position - previousVelocity) * (1.0f / Time.fixedDeltaTime);
+            // Update tracked velocity
+            trackedVelocity = (rigidBody.position - previousPosition) * (1.0f / Time.fixedDeltaTime);
             // The speed sample is only updated while the player can move, so it keeps its old
             // value during the respawn delay.
-            previousVelocity = rigidBody.position;
+            previousPosition = rigidBody.position;
         }
         
     }

@@ -79,10 +79,10 @@ public class ProximityMineController : MonoBehaviour
         Vector3 position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
 
         // Now we instantiate the shell and set its velocity and damage
-        MachineGunShotController c = Instantiate(cluster, position, actualRotation);
+        MachineGunShotController shell = Instantiate(cluster, position, actualRotation);
 
-        c.setBulletSpeed(clusterSpeed);
-        c.setBulletDamage(clusterDamage);
+        shell.setBulletSpeed(clusterSpeed);
+        shell.setBulletDamage(clusterDamage);
     }
 
     // Create many individual clusters to form a collective explosion, which will allow us to cover a full sphere more easily

@@ -72,13 +72,13 @@ public class Railgun : Weapon
                 //Firing logic
                 timeToFireNextShot = this.getTimeBetweenShots();
                 //Create new rail shot 
-                RailgunShotController e = Instantiate(bullet, firePoint.position, this.transform.rotation);
+                RailgunShotController shot = Instantiate(bullet, firePoint.position, this.transform.rotation);
                 //Set info for rail shot
-                e.setBulletSpeed(bulletSpeed);
-                e.setBulletDamage(bulletDamage);
+                shot.setBulletSpeed(bulletSpeed);
+                shot.setBulletDamage(bulletDamage);
                 // Passes false to the shot's collision setting, unlike the other weapons, which
                 // never call it.
-                e.setBulletCollision(false);
+                shot.setBulletCollision(false);
                 //reset vars
                 this.isMaxCharge = false;
                 // Charging stops during the 1.5 s cooldown because charge only builds while the

@@ -51,14 +51,14 @@ public class Respawner : MonoBehaviour
     }
 
     // Parameters are the game object that needs respawning, the time until it respawns, and its position and rotation
-    public void respawnObject(GameObject objectToRespawn, float respawnTime, Vector3 p, Quaternion r)
+    public void respawnObject(GameObject objectToRespawn, float respawnTime, Vector3 position, Quaternion rotation)
     {
         // Ensure we respawn this instance
         isObjectDead = true;
 
         this.objectToRespawn = objectToRespawn;
         this.respawnTime = respawnTime;
-        position = p;
-        rotation = r;
+        this.position = position;
+        this.rotation = rotation;
     }
 }

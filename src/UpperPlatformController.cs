@@ -9,14 +9,14 @@ public class UpperPlatformController : MonoBehaviour
 	/// Renderer.material gives a separate material for this object alone, so the alpha change does
 	/// not affect other platforms.
 	/// </summary>
-	private Material m;
+	private Material material;
 	private Color originalColor;
     
 	// Get material information and where to set the alpha level
     void Start()
     {
-		m = GetComponent<Renderer>().material;
-        originalColor = m.color;
+		material = GetComponent<Renderer>().material;
+        originalColor = material.color;
     }
 
 	// If the player is below, the upper platform will turn translucent. Otherwise, it will return to its normal opaque level
@@ -35,11 +35,11 @@ public class UpperPlatformController : MonoBehaviour
 		if(player != null && player.transform.position.y < transform.position.y)
         {
 			// The alpha value 0.2 is only visible if the material supports transparency.
-			m.color = new Color(originalColor.r, originalColor.g, originalColor.b, .2f);
+			material.color = new Color(originalColor.r, originalColor.g, originalColor.b, .2f);
 		}
 		else
         {
-			m.color = originalColor;
+			material.color = originalColor;
         }
 		
     }
