@@ -57,13 +57,12 @@ public class ActiveObject : MonoBehaviour
 
 	private void createDeathParticle(Vector2 angle)
 	{
-		Transform objectPosition = gameObject.transform;
 		// Quaternion components are added to angles here, so the object's current rotation adds
 		// only a small amount.
-		Quaternion newRotation = Quaternion.Euler(new Vector3(objectPosition.rotation.x + angle.x ,  objectPosition.rotation.y + angle.y, objectPosition.rotation.z));
-		Quaternion orientation = objectPosition.rotation * newRotation;
+		Quaternion newRotation = Quaternion.Euler(new Vector3(transform.rotation.x + angle.x ,  transform.rotation.y + angle.y, transform.rotation.z));
+		Quaternion orientation = transform.rotation * newRotation;
 		// Particles start 0.5 above the object so they don't spawn inside the ground.
-		Vector3 position = new Vector3(objectPosition.position.x, objectPosition.position.y + 0.5f, objectPosition.position.z);
+		Vector3 position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
 		GenericParticle particle = Instantiate(deathParticle, position, orientation);
 		particle.setSpeed(explosionParticleSpeed);
 	}

@@ -49,14 +49,13 @@ public class ClusterBombController : ChargeBulletController
     //Creates and sets a cluster bullet, specified by the bullet parameters
     private void createClusterShell(float y, float speed)
     {
-        Transform bulletPosition = gameObject.transform;
         // Rotation x, y and z here are quaternion components, not angles, so the offset comes
         // almost entirely from y.
-        Quaternion newRotation = Quaternion.Euler(new Vector3(bulletPosition.rotation.x, bulletPosition.rotation.y + y, bulletPosition.rotation.z));
+        Quaternion newRotation = Quaternion.Euler(new Vector3(transform.rotation.x, transform.rotation.y + y, transform.rotation.z));
         // The yaw offset is applied relative to the bomb's current rotation, which was reset to
         // identity just before the split.
-        Quaternion orientation = bulletPosition.rotation * newRotation;
-        ClusterController clusterBullet = Instantiate(miniCluster, bulletPosition.position, orientation);
+        Quaternion orientation = transform.rotation * newRotation;
+        ClusterController clusterBullet = Instantiate(miniCluster, transform.position, orientation);
         clusterBullet.setBulletSpeed(speed);
         clusterBullet.setBulletDamage(clusterDamage);
     }

@@ -61,11 +61,10 @@ public class MineController : BulletController
     //Creates and sets a cluster bullet, specified by the bullet parameters
     private void createClusterShell(float y)
     {
-        Transform bulletPosition = gameObject.transform;
         Quaternion newRotation = Quaternion.Euler(new Vector3(0, y, 0));
-        Quaternion orientation = bulletPosition.rotation * newRotation;
+        Quaternion orientation = transform.rotation * newRotation;
         // Shells start 0.5 above the mine so they don't spawn inside the floor.
-        Vector3 position = new Vector3(bulletPosition.position.x, bulletPosition.position.y + 0.5f, bulletPosition.position.z);
+        Vector3 position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
         MachineGunShotController clusterBullet = Instantiate(cluster, position, orientation);
         clusterBullet.setBulletSpeed(clusterSpeed);
         clusterBullet.setBulletDamage(clusterDamage);

@@ -86,16 +86,12 @@ public class PlayerPickupController : MonoBehaviour
 
             TemporarySpeedPickup itemStats = other.GetComponent<TemporarySpeedPickup>();
 
-            int newSpeed = itemStats.speedIncrease;
             // The temporary pickup is always used up, even when the player is already at top
-            // speed.
-            int length = itemStats.duration;
-
-            // Deactivate pickup immediately and start respawn timer
+            // speed, so deactivate it immediately and start respawn timer
             itemStats.setInactiveAndBeginRespawnTimer();
             
             // Speed Boost
-            StartCoroutine(setMaxSpeed(player.getUpdatedMaxSpeed() + newSpeed, length));
+            StartCoroutine(setMaxSpeed(player.getUpdatedMaxSpeed() + itemStats.speedIncrease, itemStats.duration));
         }
 
     }

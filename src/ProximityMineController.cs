@@ -67,9 +67,6 @@ public class ProximityMineController : MonoBehaviour
     // Create an individual cluster at a specific angle
     private void createClusterShell(float x, float y)
     {
-        // Get Transform of Parent Instance of Mine
-        Transform transform = gameObject.transform;
-
         // Calculate Rotation across x and y axes, relative to mine
         Quaternion newRotation = Quaternion.Euler(new Vector3(x, y, 0));
         // The offset is applied after the mine's own rotation, so the pattern turns with the mine.

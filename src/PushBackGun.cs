@@ -38,7 +38,7 @@ public class PushBackGun : Weapon
                 //Timer for when the push back gun can fire
                 timeToFireNextShot = this.getTimeBetweenShots();
                 //Create a new push back shot
-                PushBackShotController e = Instantiate(bullet, firePoint.position, this.transform.rotation);
+                Instantiate(bullet, firePoint.position, this.transform.rotation);
             }
         }
         //Count timer down
