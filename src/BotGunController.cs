@@ -27,7 +27,7 @@ public class BotGunController : MonoBehaviour
 		weapons = new Weapon[] {machineGun, shotgun};
 		// The upper bound is exclusive, so either weapon can be picked; the choice is fixed for
 		// the bot's lifetime.
-		activeWeapon = weapons[Random.Range(0, 2)];
+		activeWeapon = weapons[Random.Range(0, weapons.Length)];
 	}
 	
 	// Update is called once per frame

@@ -35,7 +35,7 @@ public class ClusterBombController : ChargeBulletController
         else
         {
             //Reset transformation of bullet
-            gameObject.transform.rotation = Quaternion.Euler(new Vector3(0, 0,0));
+            gameObject.transform.rotation = Quaternion.identity;
 
             //Create 2 sets of clusters by using key directional values
             createSetOfClusters(clusterSpeed);

@@ -32,7 +32,7 @@ public class TurretGunController : MonoBehaviour
 		shotgun.setRequiresCharging(false);
 		weapons = new Weapon[] {machineGun, shotgun, mortar, railgun, minigun};
 		// The upper bound is exclusive, so all five weapons can be picked.
-		weapon = weapons[Random.Range(0, 5)];
+		weapon = weapons[Random.Range(0, weapons.Length)];
 	}
 
 	// Update is called once per frame
